@@ -1,0 +1,11 @@
+using UnityEngine.Events;
+using System;
+using UnityEngine;
+
+
+
+
+[Serializable]
+public class UnityEvent : UnityEvent<object> {
+
+}
