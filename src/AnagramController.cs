@@ -177,7 +177,7 @@ public class AnagramController : MonoBehaviour
         }
     }
 
-    void OnClickedKeyboard(Button button)
+    public void OnClickedKeyboard(Button button)
     {
         Debug.Log(button.name);
         int socketCount = DictSocketLetters.Count;

@@ -49,7 +49,16 @@ public class DataService
 
     public void CreateDB()
     {
-        
+        _connection.CreateTable<TB_Anagram>();
+        _connection.CreateTable<TB_Quiz>();
+        _connection.CreateTable<TB_Spelling>();
+        _connection.CreateTable<TB_Match>();
+        _connection.CreateTable<TB_DidYouKnow>();
+        _connection.CreateTable<TB_Score_Match>();
+        _connection.CreateTable<TB_Score_Twister>();
+        _connection.CreateTable<TB_Score_Amuser>();
+        _connection.CreateTable<TB_Score_AmuserPhoto>();
+        _connection.CreateTable<TB_Score_Teaser>();
     }
 
     public IEnumerable<TB_Anagram> GetPersons()

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Starts.Services.Databases.Repositories;
 using UnityEngine.SceneManagement;
-using Starts.Models.Database;
 
 public class LevelsMenuController : MonoBehaviour
 {
