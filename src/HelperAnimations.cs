@@ -6,30 +6,33 @@ using UnityEngine;
 /// </summary>
 public class HelperAnimations : MonoBehaviour
 {
+    private const float fadeTime = 0.25f;
+
     // Takes taps at once and is fully shown a quarter of a second later.
     public IEnumerator FadeIn(GameObject obj)
     {
-        CanvasGroup cg = obj.GetComponent<CanvasGroup>();
-        cg.interactable = true;
-        cg.blocksRaycasts = true;
-        while (cg.alpha < 1)
-        {
-            cg.alpha += Time.deltaTime / 0.25f;
-            yield return null;
-        }
+        return Fade(obj, 1);
     }
 
     // Stops taps at once and is gone a quarter of a second later.
     public IEnumerator FadeOut(GameObject obj)
     {
+        return Fade(obj, 0);
+    }
+
+    // Runs for the same time whatever the start, so of two fades on one panel the later one ends last.
+    IEnumerator Fade(GameObject obj, float alpha)
+    {
         CanvasGroup cg = obj.GetComponent<CanvasGroup>();
-        cg.interactable = false;
-        cg.blocksRaycasts = false;
-        while (cg.alpha > 0)
+        cg.interactable = alpha == 1;
+        cg.blocksRaycasts = alpha == 1;
+        float from = cg.alpha;
+        for (float t = 0; t < fadeTime; t += Time.deltaTime)
         {
-            cg.alpha -= Time.deltaTime / 0.25f;
+            cg.alpha = from + (alpha - from) * t / fadeTime;
             yield return null;
         }
+        cg.alpha = alpha;
     }
 
     public IEnumerator PunchScale(GameObject obj)
