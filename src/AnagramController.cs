@@ -138,11 +138,6 @@ public class AnagramController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Escape, which is also the Android back button, quits the application.
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-            Application.Quit();
-        }
     }
 
     public void Btn1()

@@ -194,7 +194,7 @@ public class ResultController : MonoBehaviour {
         DataService db = new DataService(Constants.DbName());
         float NoOfLevels = db.GetScoresLevelsAmuserPhoto().ToArray().Length;
         float scorePerQuestion = Constants.FixedScoreForQuestion(Constants.intGameType("BtnAmuserPhoto"));
-        int noOfQuestions = Constants.intNumberOfQuestions("BtnAmuserPhoto");
+        int noOfQuestions = Constants.intNumberOfQuestions("BtnAmuserPhoto") + 1;
         float calpercentGame = db.GetSumOfScoreForGame("AmuserPhoto") / ((float)(scorePerQuestion * noOfQuestions * NoOfLevels));
         totalQuestions += (int)(scorePerQuestion) * (noOfQuestions) * (int)NoOfLevels;
         totalScore += db.GetSumOfScoreForGame("AmuserPhoto");
