@@ -64,7 +64,7 @@ public static class Play
 
     /// <summary>From the main menu through the games menu to a level of a game (Btn1 to Btn5).</summary>
     public static string Level(string game, int level = 1) =>
-        Do("wait 1.5", "click BtnBrainTeaserGame", "wait 0.5", "click " + game, "wait 1", "click BtnL" + level, "wait 0.5");
+        Do("wait 1.5", "click BtnBrainTeaserGame", "wait 0.5", "click " + game, "wait 1", "click BtnL" + level, "wait 1.5");
 
     public static int Score(string table, int level) => Db().ExecuteScalar<int>("SELECT score FROM TB_Score_" + table + " WHERE levelNo = ?", level);
 
@@ -76,7 +76,7 @@ public static class Play
         string screen = Show();
         TB_Quiz q = Db().Query<TB_Quiz>("SELECT * FROM TB_Quiz WHERE question = ?", TextOf(screen, "HintText")).First();
         string answer = q.ans == "A" ? q.a : q.ans == "B" ? q.b : q.c;
-        return Do("click " + ButtonWith(screen, answer, right), "wait 2");
+        return Do("click " + ButtonWith(screen, answer, right), "wait 2.5");
     }
 
     static string Capture(Action action)
