@@ -15,6 +15,7 @@ public static class Play
 
     public static string Start(string scene = "SceneMain", Action<SQLiteConnection> database = null)
     {
+        if (Folder != null) Directory.Delete(Folder, true);
         Folder = Path.Combine(Path.GetTempPath(), "medical-terms-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Folder);
         Application.persistentDataPath = Folder;
