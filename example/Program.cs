@@ -1,6 +1,7 @@
 // Stands in for the engine's player and the touch screen: builds the scenes (Scenes.cs), starts
 // the first one and turns typed commands into taps, the back key and a printed screen.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -69,23 +70,24 @@ public static class Program
     {
         if (!Visible(button.gameObject)) return "hidden";
         if (!button.interactable || !button.enabled) return "not interactable";
-        for (Transform t = button.transform; t != null; t = t.parent)
+        if (Groups(button.gameObject).Any(g => !g.interactable)) return "under a CanvasGroup that is not interactable";
+        return null;
+    }
+
+    /// <summary>The CanvasGroups on an object and above it.</summary>
+    static IEnumerable<CanvasGroup> Groups(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
         {
             CanvasGroup group = t.GetComponent<CanvasGroup>();
-            if (group != null && !group.interactable) return "under a CanvasGroup that is not interactable";
+            if (group != null) yield return group;
         }
-        return null;
     }
 
     /// <summary>Active in the hierarchy, under no CanvasGroup whose alpha is 0, and on the screen.</summary>
     static bool Visible(GameObject go)
     {
-        if (!go.activeInHierarchy) return false;
-        for (Transform t = go.transform; t != null; t = t.parent)
-        {
-            CanvasGroup group = t.GetComponent<CanvasGroup>();
-            if (group != null && group.alpha <= 0) return false;
-        }
+        if (!go.activeInHierarchy || Groups(go).Any(g => g.alpha <= 0)) return false;
         Vector3 p = go.transform.position;
         return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
     }

@@ -32,7 +32,6 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy) Engine.Disable(go);
                 go.transform.SetParent(null, true);
-                Engine.objects.Remove(go);
                 go.MarkDestroyed();
             }
             else if (obj is Component c && !c.destroyed)
