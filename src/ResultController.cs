@@ -132,7 +132,7 @@ public class ResultController : MonoBehaviour {
                 "easetype", iTween.EaseType.easeOutCirc
         ));
     }
-    void CircularProgress(int newValue) {
+    void CircularProgress(float newValue) {
         float cal = ((fltFillScoreCircular * newValue) / 200f);
         imgScoreCirleBar.fillAmount = cal;
 
@@ -256,7 +256,7 @@ public class ResultController : MonoBehaviour {
     }
 
 
-    void AllGamesValuesAnimationsProgress(int newValue) {
+    void AllGamesValuesAnimationsProgress(float newValue) {
 
         float cal5 = ((fltpercentage * newValue) / 200f);
         imCirleBarScoreMainGames.fillAmount = cal5;
