@@ -367,6 +367,7 @@ public class DataService
         }
     }
 
+    // The first level not yet unlocked; once every level is, the last one
     public int GetNextToPlay(String strGameType)
     {
 
@@ -374,23 +375,23 @@ public class DataService
 
         if (strGameType == "Match")
         {
-            return _connection.Query<TB_Score_Match>(sqlQuery).ToArray()[0].levelNo;
+            return _connection.Query<TB_Score_Match>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsMatch().Max(s => s.levelNo)).First();
         }
         else if (strGameType == "Twister")
         {
-            return _connection.Query<TB_Score_Twister>(sqlQuery).ToArray()[0].levelNo;
+            return _connection.Query<TB_Score_Twister>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsTwister().Max(s => s.levelNo)).First();
         }
         else if (strGameType == "Amuser")
         {
-            return _connection.Query<TB_Score_Amuser>(sqlQuery).ToArray()[0].levelNo;
+            return _connection.Query<TB_Score_Amuser>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsAmuser().Max(s => s.levelNo)).First();
         }
         else if (strGameType == "AmuserPhoto")
         {
-            return _connection.Query<TB_Score_AmuserPhoto>(sqlQuery).ToArray()[0].levelNo;
+            return _connection.Query<TB_Score_AmuserPhoto>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsAmuserPhoto().Max(s => s.levelNo)).First();
         }
         else
         { //Teaser
-            return _connection.Query<TB_Score_Teaser>(sqlQuery).ToArray()[0].levelNo;
+            return _connection.Query<TB_Score_Teaser>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsTeaser().Max(s => s.levelNo)).First();
         }
 
     }
