@@ -204,7 +204,16 @@ public class LevelsMenuController : MonoBehaviour
     {
         var repository = new DataService(Constants.DbName());
 
-        if (strGameType == "Twister")
+        if (strGameType == "Match")
+        {
+            var test = repository.GetScoresLevelsMatch().ToArray();
+
+            for (int i = 0; i < 36; i++)
+            {
+                DictLevelBtns[i].gameObject.SetActive(i < test.Length);
+            }
+        }
+        else if (strGameType == "Twister")
         {
             var test = repository.GetScoresLevelsTwister().ToArray();
 

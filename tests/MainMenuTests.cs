@@ -131,4 +131,28 @@ public class MainMenuTests
         Assert.Equal("SceneMain", Engine.SceneName);
         Assert.True(Shows(screen, "BtnCloseUnlock"));
     }
+
+    [Fact]
+    public void WithEveryLevelUnlockedTheLastIsToPlayAndTheOthersOpen()
+    {
+        Start("SceneMain", db => db.Execute("UPDATE TB_Score_Teaser SET unlocked = 1"));
+        string screen = Do("wait 1.5", "click BtnBrainTeaserGame", "wait 0.5", "click Btn4", "wait 1", "show");
+
+        Assert.Contains("BtnL1 [Images/imgbtncompleted]", screen);
+        Assert.Contains("BtnL10 [Images/imgbtnplay]", screen);
+        Do("click BtnL3", "wait 0.5");
+        Assert.Equal("SceneGames", Engine.SceneName);
+    }
+
+    [Fact]
+    public void MatchLevelsShowAsManyButtonsAsItHasLevelsAfterAnotherGame()
+    {
+        Start("SceneMain", db => db.Execute("INSERT INTO TB_Score_Match (levelNo, score, unlocked) VALUES (11, 0, 0), (12, 0, 0)"));
+        Do("wait 1.5", "click BtnBrainTeaserGame", "wait 0.5", "click Btn4", "wait 1", "key Escape", "wait 0.5");
+
+        string screen = Do("click Btn1", "wait 1", "show");
+
+        Assert.Contains("BtnL12 [Images/imgbtnlocked]", screen);
+        Assert.False(Shows(screen, "BtnL13"));
+    }
 }
