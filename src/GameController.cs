@@ -125,6 +125,7 @@ public class GameController : MonoBehaviour
 		EventManager.StopListening("questionDone", questionDone);
 		EventManager.StopListening("playGameSound", playGameSound);
 		EventManager.StopListening("playPianoSounds", playPianoSounds);
+		EventManager.StopListening("StartTimerFirstTime", StartTimerFirstTime);
 	}
 
 	void AllGamesDataSetup(){
@@ -546,8 +547,8 @@ public class GameController : MonoBehaviour
 					strAsset = intpianoSounds.ToString();
 					intpianoSounds += 1;
 				}else{
-					intpianoSounds = 1;
 					strAsset = intpianoSounds.ToString();
+					intpianoSounds = 1;
 				}  
 			}else{
 				if(intpianoSounds > 1){
