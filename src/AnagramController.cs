@@ -180,7 +180,7 @@ public class AnagramController : MonoBehaviour
         for (int x = 0; x < socketCount; x++)
         {
 
-            if (DictSocketLetters[x] == "0")
+            if (DictSocketLetters[x] == "0" && DictKeyboardBtnsAvailableStatus[RemoveText(button.name)])
             {
 
                 Debug.Log("Matching Key :" + button.name + " Keyboard Buttons: " + DictKeyboardBtns[RemoveText(button.name)]);
