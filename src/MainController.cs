@@ -383,7 +383,7 @@ public class MainController : MonoBehaviour {
 
 	void SetUpDidYouKnowView()
 	{
-		boolDidYouKnowDisplayed = true;
+		boolDidYouKnowDisplayed = false;
 
 		fltDidYouKnowOriginalY = panel_DYKnow.transform.position.y;
 
