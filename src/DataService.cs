@@ -375,23 +375,23 @@ public class DataService
 
         if (strGameType == "Match")
         {
-            return _connection.Query<TB_Score_Match>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsMatch().Max(s => s.levelNo)).First();
+            return _connection.Query<TB_Score_Match>(sqlQuery).Select(s => (int?)s.levelNo).FirstOrDefault() ?? GetScoresLevelsMatch().Max(s => s.levelNo);
         }
         else if (strGameType == "Twister")
         {
-            return _connection.Query<TB_Score_Twister>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsTwister().Max(s => s.levelNo)).First();
+            return _connection.Query<TB_Score_Twister>(sqlQuery).Select(s => (int?)s.levelNo).FirstOrDefault() ?? GetScoresLevelsTwister().Max(s => s.levelNo);
         }
         else if (strGameType == "Amuser")
         {
-            return _connection.Query<TB_Score_Amuser>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsAmuser().Max(s => s.levelNo)).First();
+            return _connection.Query<TB_Score_Amuser>(sqlQuery).Select(s => (int?)s.levelNo).FirstOrDefault() ?? GetScoresLevelsAmuser().Max(s => s.levelNo);
         }
         else if (strGameType == "AmuserPhoto")
         {
-            return _connection.Query<TB_Score_AmuserPhoto>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsAmuserPhoto().Max(s => s.levelNo)).First();
+            return _connection.Query<TB_Score_AmuserPhoto>(sqlQuery).Select(s => (int?)s.levelNo).FirstOrDefault() ?? GetScoresLevelsAmuserPhoto().Max(s => s.levelNo);
         }
         else
         { //Teaser
-            return _connection.Query<TB_Score_Teaser>(sqlQuery).Select(s => s.levelNo).DefaultIfEmpty(GetScoresLevelsTeaser().Max(s => s.levelNo)).First();
+            return _connection.Query<TB_Score_Teaser>(sqlQuery).Select(s => (int?)s.levelNo).FirstOrDefault() ?? GetScoresLevelsTeaser().Max(s => s.levelNo);
         }
 
     }
