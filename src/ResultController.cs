@@ -23,7 +23,7 @@ public class ResultController : MonoBehaviour {
     float fltScoreDatabase;
     float fltScoreTempNow;
     float fltScoreTempPrevious;
-    float intScoreTotalForGame;
+    float fltScoreTotalForGame;
     float fltScoreForPercentage;
     float fltLevelNow;
     private int score;
@@ -51,14 +51,14 @@ public class ResultController : MonoBehaviour {
     public Text TextLevel4;
     public Text TextName4;
     //Binding
-    float fltMatch;
-    float fltAumusar;
-    float fltTeaser;
+    float fltAmuserPhoto;
+    float fltAmuser;
+    float fltTwister;
     float fltQuiz;
     float fltpercentage;
     float fltLevelMatch;
-    float fltLevelAumusar;
-    float fltLevelTeaser;
+    float fltLevelAmuser;
+    float fltLevelTwister;
     float fltLevelQuiz;
 
     float fltGame1FillCirclePercent;
@@ -99,7 +99,7 @@ public class ResultController : MonoBehaviour {
 
         fltScoreDatabase = db.GetScore(Constants.strNowGameType(), HelperData.data.intLevels);
         HelperData.data.Load();
-        intScoreTotalForGame = Constants.FixedScoreForQuestion(Constants.intGameType(HelperData.data.strNowGameTypeSaved))
+        fltScoreTotalForGame = Constants.FixedScoreForQuestion(Constants.intGameType(HelperData.data.strNowGameTypeSaved))
                 * (Constants.intNumberOfQuestions(HelperData.data.strNowGameTypeSaved) + 1);
         if (HelperData.data.boolMainScore) {
             Panel_MainScore.gameObject.SetActive(true);
@@ -133,14 +133,11 @@ public class ResultController : MonoBehaviour {
         ));
     }
     void CircularProgress(float newValue) {
-        float cal = ((fltFillScoreCircular * newValue) / 200f);
-        imgScoreCirleBar.fillAmount = cal;
+        imgScoreCirleBar.fillAmount = (fltFillScoreCircular * newValue) / 200f;
 
-        float cal2 = ((fltFillScoreHorizontal * newValue) / 200f);
-        imgScoreHorizontalBar.fillAmount = cal2;
+        imgScoreHorizontalBar.fillAmount = (fltFillScoreHorizontal * newValue) / 200f;
 
-        float cal3 = ((fltScoreForPercentage * newValue) / 200f);
-        TextPercentage.text = Mathf.Round(cal3 * 100).ToString() + "%";
+        TextPercentage.text = Mathf.Round((fltScoreForPercentage * newValue) / 200f * 100).ToString() + "%";
     }
     public void ResultsButtonsClicked(Button button) {
         HelperData.data.Load();
@@ -195,39 +192,36 @@ public class ResultController : MonoBehaviour {
         float NoOfLevels = db.GetScoresLevelsAmuserPhoto().ToArray().Length;
         float scorePerQuestion = Constants.FixedScoreForQuestion(Constants.intGameType("BtnAmuserPhoto"));
         int noOfQuestions = Constants.intNumberOfQuestions("BtnAmuserPhoto") + 1;
-        float calpercentGame = db.GetSumOfScoreForGame("AmuserPhoto") / ((float)(scorePerQuestion * noOfQuestions * NoOfLevels));
-        totalQuestions += (int)(scorePerQuestion) * (noOfQuestions) * (int)NoOfLevels;
+        float calpercentGame = db.GetSumOfScoreForGame("AmuserPhoto") / (scorePerQuestion * noOfQuestions * NoOfLevels);
+        totalQuestions += (int)scorePerQuestion * noOfQuestions * (int)NoOfLevels;
         totalScore += db.GetSumOfScoreForGame("AmuserPhoto");
-        float fillGame1 = db.GetSumOfScoreForGame("AmuserPhoto") / ((float)(scorePerQuestion) * (float)(noOfQuestions) * NoOfLevels);
-        fltGame1FillCirclePercent = fillGame1;
-        TextPercentage1.text = Mathf.Round(fillGame1 * 100).ToString() + "%";
+        fltGame1FillCirclePercent = db.GetSumOfScoreForGame("AmuserPhoto") / (scorePerQuestion * noOfQuestions * NoOfLevels);
+        TextPercentage1.text = Mathf.Round(fltGame1FillCirclePercent * 100).ToString() + "%";
         TextLevel1.text = db.GetNumberOfLevelsCompleted("AmuserPhoto") + "/" + (int)NoOfLevels;
 
         TextName1.text = Constants.GameName("BtnAmuserPhoto");
-        fltMatch = calpercentGame;
+        fltAmuserPhoto = calpercentGame;
         //-------------------------------
         NoOfLevels = db.GetScoresLevelsAmuser().ToArray().Length;
         scorePerQuestion = Constants.FixedScoreForQuestion(Constants.intGameType("BtnAmuser"));
         noOfQuestions = Constants.intNumberOfQuestions("BtnAmuser") + 1;
-        calpercentGame = db.GetSumOfScoreForGame("Amuser") / (float)(scorePerQuestion * noOfQuestions * NoOfLevels);
-        totalQuestions += (int)scorePerQuestion * (noOfQuestions) * (int)NoOfLevels;
+        calpercentGame = db.GetSumOfScoreForGame("Amuser") / (scorePerQuestion * noOfQuestions * NoOfLevels);
+        totalQuestions += (int)scorePerQuestion * noOfQuestions * (int)NoOfLevels;
         totalScore += db.GetSumOfScoreForGame("Amuser");
-        fillGame1 = db.GetSumOfScoreForGame("Amuser") / (float)(scorePerQuestion * noOfQuestions * NoOfLevels);
-        fltGame2FillCirclePercent = fillGame1;
+        fltGame2FillCirclePercent = db.GetSumOfScoreForGame("Amuser") / (scorePerQuestion * noOfQuestions * NoOfLevels);
         TextLevel2.text = db.GetNumberOfLevelsCompleted("Amuser") + "/" + (int)NoOfLevels;
         TextName2.text = Constants.GameName("BtnAmuser");
 
 
-        fltAumusar = calpercentGame;
+        fltAmuser = calpercentGame;
         //-------------------------------
         NoOfLevels = db.GetScoresLevelsTeaser().ToArray().Length;
         scorePerQuestion = Constants.FixedScoreForQuestion(Constants.intGameType("BtnTeaser"));
         noOfQuestions = Constants.intNumberOfQuestions("BtnTeaser") + 1;
-        calpercentGame = db.GetSumOfScoreForGame("Teaser") / (float)(scorePerQuestion * noOfQuestions * NoOfLevels);
-        totalQuestions += (int)scorePerQuestion * (noOfQuestions) * (int)NoOfLevels;
+        calpercentGame = db.GetSumOfScoreForGame("Teaser") / (scorePerQuestion * noOfQuestions * NoOfLevels);
+        totalQuestions += (int)scorePerQuestion * noOfQuestions * (int)NoOfLevels;
         totalScore += db.GetSumOfScoreForGame("Teaser");
-        fillGame1 = db.GetSumOfScoreForGame("Teaser") / (float)(scorePerQuestion * noOfQuestions * NoOfLevels);
-        fltGame4FillCirclePercent = fillGame1;
+        fltGame4FillCirclePercent = db.GetSumOfScoreForGame("Teaser") / (scorePerQuestion * noOfQuestions * NoOfLevels);
         TextLevel4.text = db.GetNumberOfLevelsCompleted("Teaser") + "/" + (int)NoOfLevels;
         TextName4.text = Constants.GameName("BtnTeaser");
 
@@ -236,20 +230,19 @@ public class ResultController : MonoBehaviour {
         NoOfLevels = db.GetScoresLevelsTwister().ToArray().Length;
         scorePerQuestion = Constants.FixedScoreForQuestion(Constants.intGameType("BtnTwister"));
         noOfQuestions = Constants.intNumberOfQuestions("BtnTwister") + 1;
-        calpercentGame = db.GetSumOfScoreForGame("Twister") / (float)(scorePerQuestion * noOfQuestions * NoOfLevels);
-        totalQuestions += (int)scorePerQuestion * (noOfQuestions) * (int)NoOfLevels;
+        calpercentGame = db.GetSumOfScoreForGame("Twister") / (scorePerQuestion * noOfQuestions * NoOfLevels);
+        totalQuestions += (int)scorePerQuestion * noOfQuestions * (int)NoOfLevels;
         totalScore += db.GetSumOfScoreForGame("Twister");
-        fillGame1 = db.GetSumOfScoreForGame("Twister") / (float)(scorePerQuestion * noOfQuestions * NoOfLevels);
-        fltGame3FillCirclePercent = fillGame1;
+        fltGame3FillCirclePercent = db.GetSumOfScoreForGame("Twister") / (scorePerQuestion * noOfQuestions * NoOfLevels);
         TextLevel3.text = db.GetNumberOfLevelsCompleted("Twister") + "/" + (int)NoOfLevels;
         TextName3.text = Constants.GameName("BtnTwister");
-        fltTeaser = calpercentGame;
-        fltpercentage = ((float)totalScore) / ((float)totalQuestions);
+        fltTwister = calpercentGame;
+        fltpercentage = (float)totalScore / totalQuestions;
         fltScoreTempNow = totalScore;
-        fltLevelMatch = (float)db.GetNumberOfLevelsCompleted("Match") / (float)db.GetScoresLevelsMatch().ToArray().Length;
-        fltLevelAumusar = (float)db.GetNumberOfLevelsCompleted("Amuser") / (float)db.GetScoresLevelsAmuser().ToArray().Length;
-        fltLevelTeaser = (float)db.GetNumberOfLevelsCompleted("Twister") / (float)db.GetScoresLevelsTwister().ToArray().Length;
-        fltLevelQuiz = (float)db.GetNumberOfLevelsCompleted("Teaser") / (float)db.GetScoresLevelsTeaser().ToArray().Length;
+        fltLevelMatch = (float)db.GetNumberOfLevelsCompleted("Match") / db.GetScoresLevelsMatch().ToArray().Length;
+        fltLevelAmuser = (float)db.GetNumberOfLevelsCompleted("Amuser") / db.GetScoresLevelsAmuser().ToArray().Length;
+        fltLevelTwister = (float)db.GetNumberOfLevelsCompleted("Twister") / db.GetScoresLevelsTwister().ToArray().Length;
+        fltLevelQuiz = (float)db.GetNumberOfLevelsCompleted("Teaser") / db.GetScoresLevelsTeaser().ToArray().Length;
         fltpercentage = fltGame1FillCirclePercent + fltGame2FillCirclePercent + fltGame3FillCirclePercent + fltGame4FillCirclePercent;
         fltpercentage = fltpercentage / 4;
         StartCoroutine(AnimateAllGames());
@@ -258,28 +251,18 @@ public class ResultController : MonoBehaviour {
 
     void AllGamesValuesAnimationsProgress(float newValue) {
 
-        float cal5 = ((fltpercentage * newValue) / 200f);
-        imCirleBarScoreMainGames.fillAmount = cal5;
-        float cal6 = ((fltpercentage * newValue) / 200f);
-        TextAllgamesPercentage.text = Mathf.Round(cal6 * 100).ToString() + "%";
+        imCirleBarScoreMainGames.fillAmount = (fltpercentage * newValue) / 200f;
+        TextAllgamesPercentage.text = Mathf.Round((fltpercentage * newValue) / 200f * 100).ToString() + "%";
 
-        float cal7 = ((fltGame1FillCirclePercent * newValue) / 200f);
-        imCircle1.fillAmount = cal7;
-        float cal8 = ((fltGame2FillCirclePercent * newValue) / 200f);
-        imCircle2.fillAmount = cal8;
-        float cal9 = ((fltGame3FillCirclePercent * newValue) / 200f);
-        imCircle3.fillAmount = cal9;
-        float cal10 = ((fltGame4FillCirclePercent * newValue) / 200f);
-        imCircle4.fillAmount = cal10;
+        imCircle1.fillAmount = (fltGame1FillCirclePercent * newValue) / 200f;
+        imCircle2.fillAmount = (fltGame2FillCirclePercent * newValue) / 200f;
+        imCircle3.fillAmount = (fltGame3FillCirclePercent * newValue) / 200f;
+        imCircle4.fillAmount = (fltGame4FillCirclePercent * newValue) / 200f;
 
-        float cal1 = ((fltGame1FillCirclePercent * newValue) / 200f);
-        TextPercentage1.text = Mathf.Round(cal1 * 100).ToString() + "%";
-        float cal2 = ((fltGame2FillCirclePercent * newValue) / 200f);
-        TextPercentage2.text = Mathf.Round(cal2 * 100).ToString() + "%";
-        float cal3 = ((fltGame3FillCirclePercent * newValue) / 200f);
-        TextPercentage3.text = Mathf.Round(cal3 * 100).ToString() + "%";
-        float cal21 = ((fltGame4FillCirclePercent * newValue) / 200f);
-        TextPercentage4.text = Mathf.Round(cal21 * 100).ToString() + "%";
+        TextPercentage1.text = Mathf.Round((fltGame1FillCirclePercent * newValue) / 200f * 100).ToString() + "%";
+        TextPercentage2.text = Mathf.Round((fltGame2FillCirclePercent * newValue) / 200f * 100).ToString() + "%";
+        TextPercentage3.text = Mathf.Round((fltGame3FillCirclePercent * newValue) / 200f * 100).ToString() + "%";
+        TextPercentage4.text = Mathf.Round((fltGame4FillCirclePercent * newValue) / 200f * 100).ToString() + "%";
     }
 
     void AllGamesValuesAnimationse() {
@@ -299,9 +282,9 @@ public class ResultController : MonoBehaviour {
         TextLevel.text = "Level " + HelperData.data.intLevels.ToString() + " | " + Constants.GameName("");
         fltScoreTempNow = HelperData.data.intTempNowScore;
         fltScoreTempPrevious = HelperData.data.intTempPreviousScore;
-        fltFillScoreCircular = (float)((float)fltScoreTempNow / (float)intScoreTotalForGame);
-        fltFillScoreHorizontal = ((float)HelperData.data.intLevels / (float)nowGameNoOfLevels);
-        fltScoreForPercentage = (float)fltScoreTempNow / (float)intScoreTotalForGame;
+        fltFillScoreCircular = fltScoreTempNow / fltScoreTotalForGame;
+        fltFillScoreHorizontal = HelperData.data.intLevels / nowGameNoOfLevels;
+        fltScoreForPercentage = fltScoreTempNow / fltScoreTotalForGame;
         if (fltScoreTempNow >= Constants.intUnlockScore()) {
             if (fltScoreTempPrevious == 0) {
                 TextComment.text = "Awesome!";
