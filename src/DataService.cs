@@ -16,14 +16,13 @@ public class DataService
     public DataService(string DatabaseName)
     {
 
-        var dbName = DatabaseName;
-        var filepath = string.Format("{0}/{1}", Application.persistentDataPath, dbName);
+        var filepath = string.Format("{0}/{1}", Application.persistentDataPath, DatabaseName);
 
         if (!File.Exists(filepath))
         {
             Debug.Log("Database not in Persistent path");
             // If not found in Persistemt path copy it to Persistent path
-            var loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + dbName);
+            var loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + DatabaseName);
             while (!loadDb.isDone)
             { }
 
@@ -32,8 +31,7 @@ public class DataService
 
         }
 
-        var dbPath = filepath;
-        _connection = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create);
+        _connection = new SQLiteConnection(filepath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create);
     }
 
     // Only the known score tables may be named in a query

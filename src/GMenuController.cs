@@ -13,7 +13,7 @@ public class GMenuController : MonoBehaviour
 		HelperData.data.Load();
 		// Sets an absolute y of -32, so running it again does not move the button further.
 		if(!HelperData.data.boolBought){//user has not bought DC pro, so move the tiles down
-			btnGameObject.GetComponent<RectTransform>().localPosition=new Vector2(btnGameObject.transform.localPosition.x, (float)-32.0);
+			btnGameObject.GetComponent<RectTransform>().localPosition=new Vector2(btnGameObject.transform.localPosition.x, -32f);
 		}
 	}
 
@@ -38,7 +38,7 @@ public class GMenuController : MonoBehaviour
 	void setupHeaderView(object nil){
 		HelperData.data.Load();
 		if(!HelperData.data.boolBought){//user has not bought DC pro, so move the tiles down
-			btnGameObject.GetComponent<RectTransform>().localPosition=new Vector2(btnGameObject.transform.localPosition.x, (float)-32.0);
+			btnGameObject.GetComponent<RectTransform>().localPosition=new Vector2(btnGameObject.transform.localPosition.x, -32f);
 		}
 	} 
 

@@ -274,8 +274,7 @@ public class GameController : MonoBehaviour
 	void questionDone(object value) {
 
 		//get the data 
-		var dict = new Dictionary<int,object>();
-		dict = value as Dictionary<int,object>;
+		var dict = value as Dictionary<int,object>;
 		//get score here to save in the scores
 		int intGameType = (int)dict[0];
 		bool boolCorrect = (bool)dict[1];
@@ -285,8 +284,8 @@ public class GameController : MonoBehaviour
 		}
 
 		// The match panel is not faded out; the next question is shown straight away.
-		if((int)dict[0] != 4) {
-			animateHidePanel((int)dict[0], (done) => {
+		if(intGameType != 4) {
+			animateHidePanel(intGameType, (done) => {
 				if(done) {
 					NextGame();
 				}
@@ -506,8 +505,7 @@ public class GameController : MonoBehaviour
 
 			string strAsset = "";
 			AudioClip audioClip;
-			Dictionary<int,object> dict = new Dictionary<int,object>();
-			dict = value as Dictionary<int,object>;
+			Dictionary<int,object> dict = value as Dictionary<int,object>;
 
 			if((bool)dict[1]){
 				strAsset = "SoundCorrect";
@@ -529,9 +527,7 @@ public class GameController : MonoBehaviour
 		if(HelperData.data.boolSounds) {
 			//play some piano sounds
 			string strAsset = 1.ToString();
-			Dictionary<int,object> dict = new Dictionary<int,object>();
-
-			dict = value as Dictionary<int,object>;
+			Dictionary<int,object> dict = value as Dictionary<int,object>;
 
 			bool boolCorrect = false;
 			// A value of 1 steps the note up; anything else steps it down. Notes wrap within

@@ -50,7 +50,7 @@ public class SpellingController : MonoBehaviour {
 
 		//When the game starts, it will show the question, randomize the buttons and start the timer
 		void startGame(object obj){			
-			TB_Spelling nowSpelling = Constants.nowSpelling as TB_Spelling;
+			TB_Spelling nowSpelling = Constants.nowSpelling;
 			DictSpellingSet[0] = nowSpelling;
 
 			BGImageA.GetComponent<Image>().color = Constants.ColorGray;
