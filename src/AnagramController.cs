@@ -479,11 +479,11 @@ public class AnagramController : MonoBehaviour
     {
         // Fades the flying key to invisible in about 0.15 s. It stays active, and its availability
         // flag is what marks it used.
-        float btnFrWidth = 0.15f;
+        float fadeTime = 0.15f;
         CanvasGroup cg = btnFrom.gameObject.GetComponent<CanvasGroup>();
         while (cg.alpha > 0)
         {
-            cg.alpha -= Time.deltaTime / btnFrWidth;
+            cg.alpha -= Time.deltaTime / fadeTime;
             yield return true;
 
         }
@@ -591,7 +591,7 @@ public class AnagramController : MonoBehaviour
         {
             hintText.gameObject.SetActive(false);
             hintImage.gameObject.SetActive(true);
-            hintImage.sprite = Resources.Load<Sprite>("Images/questionphotos/" + DictWordSet[intwordNo].imageid) as Sprite;
+            hintImage.sprite = Resources.Load<Sprite>("Images/questionphotos/" + DictWordSet[intwordNo].imageid);
         }
         else
         {
@@ -773,12 +773,12 @@ public class AnagramController : MonoBehaviour
     }
     int fontsSize(int intNumberOfLetters)
     {
-        int socketSize = 34;
+        int fontSize = 34;
         // Below 8 characters the font is 31. From 8 to 16 it comes from the table, and above 16
         // the default gives 40.
         if (intNumberOfLetters < 8)
         {
-            socketSize = 31;
+            fontSize = 31;
         }
         else
         switch (intNumberOfLetters)
@@ -807,7 +807,7 @@ public class AnagramController : MonoBehaviour
         }
 
 
-        return socketSize;
+        return fontSize;
     }
 
     void storeButtonsToDict()
@@ -994,11 +994,11 @@ public class AnagramController : MonoBehaviour
     /// </summary>
     public IEnumerator FadeOut(GameObject gObjct)
     {
-        float btnFrWidth = 0.15f;
+        float fadeTime = 0.15f;
         CanvasGroup cg = gObjct.gameObject.GetComponent<CanvasGroup>();
         while (cg.alpha > 0)
         {
-            cg.alpha -= Time.deltaTime / btnFrWidth;
+            cg.alpha -= Time.deltaTime / fadeTime;
             yield return true;
 
         }
