@@ -206,20 +206,20 @@ public class LevelsMenuController : MonoBehaviour
 
         if (strGameType == "Match")
         {
-            var test = repository.GetScoresLevelsMatch().ToArray();
+            var levels = repository.GetScoresLevelsMatch().ToArray();
 
             for (int i = 0; i < 36; i++)
             {
-                DictLevelBtns[i].gameObject.SetActive(i < test.Length);
+                DictLevelBtns[i].gameObject.SetActive(i < levels.Length);
             }
         }
         else if (strGameType == "Twister")
         {
-            var test = repository.GetScoresLevelsTwister().ToArray();
+            var levels = repository.GetScoresLevelsTwister().ToArray();
 
             for (int i = 0; i < 36; i++)
             {
-                if (i < test.Length)
+                if (i < levels.Length)
                 {
                     DictLevelBtns[i].gameObject.SetActive(true);
                 }
@@ -232,11 +232,11 @@ public class LevelsMenuController : MonoBehaviour
         }
         else if (strGameType == "Amuser")
         {
-            var test = repository.GetScoresLevelsAmuser().ToArray();
+            var levels = repository.GetScoresLevelsAmuser().ToArray();
 
             for (int i = 0; i < 36; i++)
             {
-                if (i < test.Length)
+                if (i < levels.Length)
                 {
                     DictLevelBtns[i].gameObject.SetActive(true);
                 }
@@ -249,11 +249,11 @@ public class LevelsMenuController : MonoBehaviour
         } 
         else if (strGameType == "AmuserPhoto")
         {
-            var test = repository.GetScoresLevelsAmuserPhoto().ToArray();
+            var levels = repository.GetScoresLevelsAmuserPhoto().ToArray();
 
             for (int i = 0; i < 36; i++)
             {
-                if (i < test.Length)
+                if (i < levels.Length)
                 {
                     DictLevelBtns[i].gameObject.SetActive(true);
                 }
@@ -265,11 +265,11 @@ public class LevelsMenuController : MonoBehaviour
         } 
         else if (strGameType == "Teaser")
         {
-            var test = repository.GetScoresLevelsTeaser().ToArray();
+            var levels = repository.GetScoresLevelsTeaser().ToArray();
 
             for (int i = 0; i < 36; i++)
             {
-                if (i < test.Length)
+                if (i < levels.Length)
                 {
                     DictLevelBtns[i].gameObject.SetActive(true);
                 }
@@ -282,11 +282,11 @@ public class LevelsMenuController : MonoBehaviour
         
         if (strGameType == "Match")
         {
-            var test = repository.GetScoresLevelsMatch().ToArray();
+            var levels = repository.GetScoresLevelsMatch().ToArray();
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < levels.Length; i++)
             {
-                Dict_Levels_LockSatus[i] = test[i].unlocked == 1 ? true : false;
+                Dict_Levels_LockSatus[i] = levels[i].unlocked == 1 ? true : false;
                 buttonsConfigure(i, Dict_Levels_LockSatus[i]);
             }
 
@@ -295,11 +295,11 @@ public class LevelsMenuController : MonoBehaviour
         }
         else if (strGameType == "Twister")
         {
-            var test = repository.GetScoresLevelsTwister().ToArray();
+            var levels = repository.GetScoresLevelsTwister().ToArray();
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < levels.Length; i++)
             {
-                Dict_Levels_LockSatus[i] = test[i].unlocked == 1 ? true : false;
+                Dict_Levels_LockSatus[i] = levels[i].unlocked == 1 ? true : false;
                 buttonsConfigure(i, Dict_Levels_LockSatus[i]);
             }
 
@@ -307,11 +307,11 @@ public class LevelsMenuController : MonoBehaviour
         }
         else if (strGameType == "Amuser")
         {
-            var test = repository.GetScoresLevelsAmuser().ToArray();
+            var levels = repository.GetScoresLevelsAmuser().ToArray();
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < levels.Length; i++)
             {
-                Dict_Levels_LockSatus[i] = test[i].unlocked == 1 ? true : false;
+                Dict_Levels_LockSatus[i] = levels[i].unlocked == 1 ? true : false;
                 buttonsConfigure(i, Dict_Levels_LockSatus[i]);
             }
 
@@ -319,11 +319,11 @@ public class LevelsMenuController : MonoBehaviour
         }
         else if (strGameType == "AmuserPhoto")
         {
-            var test = repository.GetScoresLevelsAmuserPhoto().ToArray();
+            var levels = repository.GetScoresLevelsAmuserPhoto().ToArray();
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < levels.Length; i++)
             {
-                Dict_Levels_LockSatus[i] = test[i].unlocked == 1 ? true : false;
+                Dict_Levels_LockSatus[i] = levels[i].unlocked == 1 ? true : false;
                 buttonsConfigure(i, Dict_Levels_LockSatus[i]);
             }
 
@@ -331,11 +331,11 @@ public class LevelsMenuController : MonoBehaviour
         }
         else 
         {
-            var test = repository.GetScoresLevelsTeaser().ToArray();
+            var levels = repository.GetScoresLevelsTeaser().ToArray();
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < levels.Length; i++)
             {
-                Dict_Levels_LockSatus[i] = test[i].unlocked == 1 ? true : false;
+                Dict_Levels_LockSatus[i] = levels[i].unlocked == 1 ? true : false;
                 buttonsConfigure(i, Dict_Levels_LockSatus[i]);
             }
 

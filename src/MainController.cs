@@ -553,14 +553,14 @@ public class MainController : MonoBehaviour {
 	void GetNewDidYouKnow()
 	{
 		DataService ds = new DataService (Constants.DbName ());
-		Dictionary<int,TB_DidYouKnow> AnswersSet = new Dictionary<int,TB_DidYouKnow> ();
-		TB_DidYouKnow[] answers = ds.GetDidYouKnow ().ToArray ();
+		Dictionary<int,TB_DidYouKnow> DidYouKnowSet = new Dictionary<int,TB_DidYouKnow> ();
+		TB_DidYouKnow[] didYouKnows = ds.GetDidYouKnow ().ToArray ();
 
-		for (int i = 0; i < answers.Length; i++) {
-			AnswersSet [i] = answers [i];
+		for (int i = 0; i < didYouKnows.Length; i++) {
+			DidYouKnowSet [i] = didYouKnows [i];
 		}
 
-		TextDidYouKnow.text = AnswersSet [0].text;
+		TextDidYouKnow.text = DidYouKnowSet [0].text;
 	}
 
 	public IEnumerator FadeOut()

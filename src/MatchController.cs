@@ -102,7 +102,7 @@ public class MatchController : MonoBehaviour {
 
 			DictQuestionDone.Add (0, 4);				
 
-			Image gObj = null;
+			Image Bg = null;
 			if (gameObj.name == "BtnA") {
 				if(strPatternPrevious==strPatternNow)
 				{
@@ -111,7 +111,7 @@ public class MatchController : MonoBehaviour {
 				{
 					DictQuestionDone.Add(1,false);
 				}
-				gObj=BGImageA;
+				Bg=BGImageA;
 				FromCenterToLeft ();
 			}
 			if (gameObj.name == "BtnB") {
@@ -120,11 +120,11 @@ public class MatchController : MonoBehaviour {
 				} else {
 					DictQuestionDone.Add (1, false);
 				}
-				gObj = BGImageB;
+				Bg = BGImageB;
 				FromCenterToLeft ();
 			}
 
-			AnswerAnimation (gameObj, gObj, (bool)DictQuestionDone[1]);
+			AnswerAnimation (gameObj, Bg, (bool)DictQuestionDone[1]);
 
 			StartCoroutine(CallEventManager(((bool done) => {
 				if (done){
