@@ -446,7 +446,7 @@ public class AnagramController : MonoBehaviour
         letter.GetComponent<Text>().text = RemoveNumbers(strBtnName).ToString();
         letter.GetComponent<Text>().color = new Color(255, 255, 255, 255);
 
-        Bg.GetComponent<Image>().color = new Color32(18, 193, 143, 255);
+        Bg.GetComponent<Image>().color = Constants.ColorGreen;
     }
 
     void AnimateMoveTo(GameObject btnTo, GameObject btnFrom)
@@ -503,7 +503,7 @@ public class AnagramController : MonoBehaviour
         txtLetter.GetComponent<Text>().text = " ";
         txtLetter.GetComponent<Text>().color = new Color(255, 255, 255, 255);
 
-        bgLetter.GetComponent<Image>().color = new Color32(206, 211, 211, 255);
+        bgLetter.GetComponent<Image>().color = Constants.ColorGray;
 
         string txtletter = DictSocketLetters[RemoveText(socketName)];
 
@@ -694,7 +694,7 @@ public class AnagramController : MonoBehaviour
                 txtLetter.GetComponent<Text>().text = "";
                 txtLetter.GetComponent<Text>().color = new Color(255, 255, 255, 255);
                 txtLetter.GetComponent<Text>().fontSize = fontSize;
-                bgLetter.GetComponent<Image>().color = new Color32(206, 211, 211, 255);
+                bgLetter.GetComponent<Image>().color = Constants.ColorGray;
                 
                 socket.GetComponent<RectTransform>().sizeDelta = new Vector2(socketsSizef, socketsSizef);
                 socket.GetComponent<RectTransform>().localScale = new Vector2(1, 1);
